@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component that only holds a UI_controller reference.
+/// </summary>
+public class button_restart_controller : MonoBehaviour
+{
+    //****************************************
+    public UI_controller ui;
+    //****************************************
+
+
+	void Start () {
+	}
+
+	void Update () {
+	}
+
+}
