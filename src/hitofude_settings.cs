@@ -273,7 +273,7 @@ public class hitofude_settings : MonoBehaviour {
 				reposition_amount = new Vector2(0, -160);
 			}
 			
-		}else if(input_object == ngui_screen_adjust.object_type.level_mode){
+		}else if(input_object == ngui_screen_adjust.object_type.normal_mode){
 			
 			reposition_amount = new Vector2(-128,0);
 			if(get_screen_type() == screen_type_enum.iphone_5_9_16){

@@ -11,7 +11,7 @@ public class ngui_screen_adjust : MonoBehaviour {
 		large_label_dan,
 		small_label_dan,
 		result_button,
-		dorsalia,
+		applimotion,
 		result_stars,
 		turn_label_level,
 		turn_label_dan,

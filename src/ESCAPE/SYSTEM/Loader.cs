@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections.Generic;
 using ESCAPE.SYSTEM;
 using ESCAPE.DATA;
-using Const;
 
 namespace ESCAPE.SYSTEM
 {

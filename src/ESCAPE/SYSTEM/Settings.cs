@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ESCAPE.DATA;
 using ESCAPE.SYSTEM;
-using Const;
 
 namespace ESCAPE.SYSTEM
 {

@@ -16,9 +16,12 @@ namespace ESCAPE.SYSTEM
 
         //カットイン版
         public void undo_pressed() {
+            main.game_state_manager.pressed_button = Button.button_type.button_undo;
+            main.data.block_group_list.undo();
         }
 
         public void restart_pressed() {
+            main.game_state_manager.reset();
         }
     }
 }
