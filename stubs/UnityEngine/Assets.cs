@@ -76,9 +76,6 @@ namespace UnityEngine
             File.WriteAllLines(file(), lines);
         }
 
-        // Forgets what was read, so the next call reads the file again (a restart).
-        public static void Reload() { values = null; }
-
         static void set(string key, string value) { load()[key] = value; Save(); }
 
         public static bool HasKey(string key) { return load().ContainsKey(key); }
