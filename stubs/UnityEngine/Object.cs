@@ -24,14 +24,12 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object o) { return o is Object other ? this == other : false; }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name; }
 
         // Copies a GameObject with its children and components; references that pointed inside
         // the original point inside the copy.
         public static Object Instantiate(Object original)
         {
-            GameObject source = original as GameObject;
-            if (source == null) source = ((Component)original).gameObject;
+            GameObject source = (GameObject)original;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = source.copy_tree(map, null);
             foreach (KeyValuePair<Object, Object> pair in map)
@@ -39,7 +37,6 @@ namespace UnityEngine
             copy.transform.localPosition = source.transform.position;
             copy.transform.localScale = source.transform.lossyScale;
             copy.wake_tree();
-            if (original is Component) return map[original];
             return copy;
         }
 
