@@ -479,7 +479,7 @@ public class custom_scroll : MonoBehaviour {
 		}else if(out_bound_length_y < 0){
 			new_pointer = 0;
 		}else if(out_bound_length_y > 0){
-			new_pointer = children.Count - 8;
+			new_pointer = System.Math.Max(children.Count - 8, 0);
 		}
 
 		print(new_pointer);

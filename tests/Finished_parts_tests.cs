@@ -108,6 +108,21 @@ public class Finished_parts_tests {
 	}
 
 	[Fact]
+	public void a_list_shorter_than_its_window_flicked_past_the_end_settles_at_its_last_position(){
+		Scene scene = Play.start();
+		custom_scroll scroll = scene.scroll;
+		Host.drag(320, 500, 320, 700);
+		Host.wait(2);
+		Host.swipe(320, 556, 320, 956);
+		Host.wait(4);
+		Assert.Equal(7 * 120f - 496f, scroll.transform.localPosition.y);
+		Assert.Equal(2, scroll.shown_line_pointer);
+		for(int i = 2; i < 7; i++){
+			Assert.True(scroll.children_line_gameobject_list[i].activeSelf);
+		}
+	}
+
+	[Fact]
 	public void the_timer_counts_down_in_minutes_and_seconds_and_pauses(){
 		Scene scene = Play.start();
 		UILabel label = scene.ui_controller.UI_label_large;

@@ -44,7 +44,7 @@ namespace UnityEngine
         }
     }
 
-    // Kept in $PLAYERPREFS_FILE, or playerprefs.txt beside the build, one "key<TAB>kind<TAB>value" a line.
+    // Kept in $PLAYERPREFS_FILE, or playerprefs.txt beside the build, one "key<TAB>value" a line.
     public static class PlayerPrefs
     {
         static Dictionary<string, string> values;
