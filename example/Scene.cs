@@ -165,6 +165,7 @@ public class Scene {
 		GameObject timer_go = make("label_timer", root, 0, 500, 0);
 		UILabel timer_label = timer_go.AddComponent<UILabel>();
 		s.timer = timer_go.AddComponent<time_count_controller>();
+		s.game_state_manager.time_count_controller = s.timer;
 
 		GameObject scroll_go = make("scroll", root, 0, 0, 0);
 		s.scroll = scroll_go.AddComponent<custom_scroll>();

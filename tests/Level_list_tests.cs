@@ -75,6 +75,27 @@ public class Level_list_tests {
 	}
 
 	[Fact]
+	public void a_rank_cleared_in_time_keeps_its_clear_and_the_time_left(){
+		Scene scene = Play.start();
+		scene.settings.dan_range_min[0] = 0;
+		scene.settings.dan_range_max[0] = 0;
+		scene.settings.dan_stage_remaining_time_in_seconds = 3;
+		Host.tap(80, 116);
+		Host.tap(320, 568);
+		Host.swipe(288, 376, 230, 376);
+		Host.swipe(224, 376, 170, 376);
+		Host.swipe(160, 376, 160, 310);
+		Host.swipe(160, 312, 160, 250);
+		Assert.Equal(Const.Data.Game_state.game_claer, scene.game_state_manager.game_state);
+		string left = scene.ui_controller.UI_label_large.text;
+		Assert.Equal("00:02", left);
+		Host.wait(4);
+		Assert.Equal(Const.Data.Game_state.game_claer, scene.game_state_manager.game_state);
+		Assert.Equal("Cleard!", scene.result_window.label.text);
+		Assert.Equal(left, scene.ui_controller.UI_label_large.text);
+	}
+
+	[Fact]
 	public void the_title_changes_its_depths_and_layers(){
 		Scene scene = Play.start();
 		Background_title_controller title = scene.title;

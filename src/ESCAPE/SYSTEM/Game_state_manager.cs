@@ -13,6 +13,7 @@ namespace ESCAPE.SYSTEM
 		public Button.button_type pressed_button;
 		public window_dan_clear_controller result_window;
 		public SE_controller se_controller;
+		public time_count_controller time_count_controller;
 
 		/// <summary>
 		/// Starts the level over: the cells are emptied before the blocks go back, and resetting
@@ -33,6 +34,8 @@ namespace ESCAPE.SYSTEM
 
 		public void game_clear(){
 			game_state = Const.Data.Game_state.game_claer;
+			// A rank stage won in time keeps the time that was left.
+			time_count_controller.stop_count();
 			se_controller.play_audio(SE_controller.SE_list.clear);
 			result_window.show_window(window_dan_clear_controller.animation_state.cleared);
 		}
