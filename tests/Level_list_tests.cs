@@ -52,13 +52,19 @@ public class Level_list_tests {
 		Assert.False(scene.tutorial.gameObject.activeSelf);
 	}
 
-	[Fact]
-	public void a_rank_opens_slide_6_and_its_countdown_runs_out(){
+	// Rank 1 started from the list, on level 1 with 3 seconds.
+	static Scene start_rank_1(){
 		Scene scene = Play.start();
 		scene.settings.dan_range_min[0] = 0;
 		scene.settings.dan_range_max[0] = 0;
 		scene.settings.dan_stage_remaining_time_in_seconds = 3;
 		Host.tap(80, 116);
+		return scene;
+	}
+
+	[Fact]
+	public void a_rank_opens_slide_6_and_its_countdown_runs_out(){
+		Scene scene = start_rank_1();
 		Assert.Equal(86, scene.block_image_list.block_image_list.Count);
 		Assert.True(scene.tutorial.gameObject.activeSelf);
 		Assert.Equal(6, scene.tutorial.slide_no);
@@ -76,11 +82,7 @@ public class Level_list_tests {
 
 	[Fact]
 	public void a_rank_cleared_in_time_keeps_its_clear_and_the_time_left(){
-		Scene scene = Play.start();
-		scene.settings.dan_range_min[0] = 0;
-		scene.settings.dan_range_max[0] = 0;
-		scene.settings.dan_stage_remaining_time_in_seconds = 3;
-		Host.tap(80, 116);
+		Scene scene = start_rank_1();
 		Host.tap(320, 568);
 		Host.swipe(288, 376, 230, 376);
 		Host.swipe(224, 376, 170, 376);
