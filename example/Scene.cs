@@ -172,7 +172,6 @@ public class Scene {
 		s.scroll.is_draggable = true;
 		s.scroll.is_y_draggable = true;
 		s.scroll.adjust_spring_power_y = 10;
-		s.scroll.inertia_brake_power_y = 5;
 
 		GameObject tutorial_go = make("window_tutorial", root, 0, 0, -10);
 		add_box(tutorial_go, 640, 1136);

@@ -44,7 +44,6 @@ public class UI_controller : MonoBehaviour {
 		button_select_level_controller button = ob.GetComponent<button_select_level_controller>();
 		button.ui = this;
 		button.change_label(input_level, input_label, input_state, input_is_dan);
-		button.state = input_state;
 		button.show_button();
 		button.enable_button();
 	}

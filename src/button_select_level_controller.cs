@@ -88,10 +88,12 @@ public class button_select_level_controller : MonoBehaviour
         print("clicked");
         // A click counts only if the release comes within the time limit after OnPress and the
         // vertical move stays under the pixel limit, so scrolling the list does not select a
-        // level.
-        if (Time.time <= press_started_time + parent.ui.hitofude_data.settings.button_select_level_click_detection_limit_time) {
+        // level. A root button, whose parent is null, reads the settings through its own ui.
+        UI_controller root_ui = ui;
+        if (parent != null) {root_ui = parent.ui;}
+        if (Time.time <= press_started_time + root_ui.hitofude_data.settings.button_select_level_click_detection_limit_time) {
            // Only the y distance is checked, because the level list scrolls vertically.
-           if (Mathf.Abs(get_touched_position().y - press_started_position.y) < parent.ui.hitofude_data.settings.button_select_level_click_detection_limit_pixel) {
+           if (Mathf.Abs(get_touched_position().y - press_started_position.y) < root_ui.hitofude_data.settings.button_select_level_click_detection_limit_pixel) {
 
                 button_clicked();
             }else {print("dragged");}
@@ -178,6 +180,7 @@ public class button_select_level_controller : MonoBehaviour
     {
         is_dan = input_is_dan;
         level = input_level;
+        state = input_state;
         // The level is copied to the button so a later click reports the new level.
         button.level = level;
         // label_text changes only when a label exists, so show_button keeps the old text

@@ -275,7 +275,7 @@ public class button_touch_panel_controller : MonoBehaviour
                     //position
                     Vector2  point_position = 
                         adjust_position(
-                            screen_position_to_local_position(clicked_position));
+                            screen_position_to_local_position(touch_point_now));
                     Vector3  pinch_pointn_before_position =
                         pinch_point.point.transform.localPosition;
                     pinch_point.point.transform.localPosition = new Vector3( point_position.x,  point_position.y,  pinch_pointn_before_position.z);
@@ -495,7 +495,7 @@ public class button_touch_panel_controller : MonoBehaviour
             }
 
             //ポジション調整
-            Vector2 after_position =(input_position - input_center) * (1f - after_scale) / last_scale_factor;
+            Vector2 after_position =input_center + (input_position - input_center) * (1f - after_scale / last_scale_factor);
             ui.button_touch_panel_pinched(
                 after_position,
                 after_scale);

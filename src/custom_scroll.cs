@@ -133,9 +133,9 @@ public class custom_scroll : MonoBehaviour {
 					// about inertia
 					if(inertia_x > 0){
 						inertia_delta_x = inertia_sign_x * inertia_x * Time.deltaTime;
-						// The speed shrinks by deltaTime times the brake power each frame. Results
-						// below 1, including negative ones, are zeroed next.
-						inertia_x -= inertia_x * Time.deltaTime * inertia_brake_power_x;
+						// The speed drops by the brake power per second. Results below 1, including
+						// negative ones, are zeroed next.
+						inertia_x -= Time.deltaTime * inertia_brake_power_x;
 
 						if(inertia_x < 1){
 							inertia_x = 0;
@@ -200,7 +200,7 @@ public class custom_scroll : MonoBehaviour {
 
 					if(inertia_y > 0){
 						inertia_delta_y = inertia_sign_y * inertia_y * Time.deltaTime;
-						inertia_y -= inertia_y * Time.deltaTime * inertia_brake_power_y;
+						inertia_y -= Time.deltaTime * inertia_brake_power_y;
 
 						if(inertia_y < 1){
 							inertia_y = 0;

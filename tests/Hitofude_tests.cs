@@ -96,6 +96,14 @@ public class Hitofude_tests {
 		Assert.Equal(320f - 800f / 3f, p.x, 1);
 		Host.tap(p.x, p.y);
 		Assert.Same(point, scene.hitofude_data.current_point);
+
+		// With no move back after a pinch, a pinch that keeps the scale keeps the figure in place.
+		scene = figure();
+		scene.settings.reposition_aftar_pinch = false;
+		Host.wheel(400, 700, 1);
+		near(new Vector3(-80, -132, 0), scene.touch_panel.touch_position.localPosition);
+		Host.pinch(320, 568, 100, 100);
+		near(new Vector3(-80, -132, 0), scene.touch_panel.touch_position.localPosition);
 	}
 
 	[Fact]

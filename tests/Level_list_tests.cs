@@ -29,6 +29,11 @@ public class Level_list_tests {
 		Assert.True(button(scene, 30).is_dan);
 		Assert.Equal(button_select_level_controller.level_state.One, button(scene, 31).state);
 		Assert.True(button(scene, 34).box.enabled);
+		// Relabelled for a locked level, a button shows the lock.
+		button(scene, 3).change_label(1, "2", button_select_level_controller.level_state.Locked, false);
+		button(scene, 3).show_button();
+		Assert.True(button(scene, 3).locked.activeSelf);
+		Assert.False(button(scene, 3).three.activeSelf);
 	}
 
 	[Fact]
@@ -50,6 +55,13 @@ public class Level_list_tests {
 		Assert.Equal(Const.Data.Game_state.play, scene.game_state_manager.game_state);
 		Assert.Equal("click", scene.se.audio.oneShots[0].name);
 		Assert.False(scene.tutorial.gameObject.activeSelf);
+
+		// A root button with a collider of its own starts its level too.
+		scene = Play.start();
+		button(scene, 0).box.enabled = false;
+		button(scene, 0).gameObject.AddComponent<BoxCollider>().size = new Vector3(110, 110, 1);
+		Host.tap(80, 836);
+		Assert.Equal(Const.Data.Game_state.play, scene.game_state_manager.game_state);
 	}
 
 	// Rank 1 started from the list, on level 1 with 3 seconds.
