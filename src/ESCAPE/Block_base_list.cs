@@ -131,7 +131,7 @@ namespace ESCAPE{
 
 				this.center_to_top_length = this.block_base_center_y - this.top * 64f;
 
-				float _length = ((float)(this.max_y) - this.top - this.bottom)*64f;
+				float _length = (this.max_y - this.top - this.bottom)*64f;
 				this.center_to_bottom_length = _length - this.center_to_top_length;
 			}
 

@@ -116,61 +116,61 @@ namespace ESCAPE
 				// A number group spends one move on a normal move and regains one on undo, so
 				// undoing its last move restores the count.
 				if(this.block_group_type == ESCAPE.SYSTEM.Const.Data.Block_group_type.number){
-					ESCAPE.UI.Button.button_type _the_type = ESCAPE.SYSTEM.Main.main_static.game_state_manager.pressed_button;
-					if (_the_type == ESCAPE.UI.Button.button_type.block_image){
+					ESCAPE.UI.Button.button_type _pressed_button = ESCAPE.SYSTEM.Main.main_static.game_state_manager.pressed_button;
+					if (_pressed_button == ESCAPE.UI.Button.button_type.block_image){
 						this.current_count = this.current_count - 1;
 						foreach (ESCAPE.DATA.Block _block in this.block_list) {
 							_block.current_block_image.change_count_image();
 						}
-					}else if(_the_type == ESCAPE.UI.Button.button_type.button_undo){
+					}else if(_pressed_button == ESCAPE.UI.Button.button_type.button_undo){
 						this.current_count = this.current_count + 1;
 						foreach (ESCAPE.DATA.Block _block in this.block_list) {
 							_block.current_block_image.change_count_image();
 						}
 					}
 				}else if(this.block_group_type == ESCAPE.SYSTEM.Const.Data.Block_group_type.human){
-					bool _cond1 = false;
-					bool _cond2 = false;
+					bool _is_killer_near = false;
+					bool _is_on_gate = false;
 					foreach (Block _block in this.block_list) {
-						_cond1 = _cond1 || _block.current_block_base.is_killer_in_neighborhood();
-						_cond2 = _cond2 || _block.current_block_base.block_base_type 
+						_is_killer_near = _is_killer_near || _block.current_block_base.is_killer_in_neighborhood();
+						_is_on_gate = _is_on_gate || _block.current_block_base.block_base_type 
 							== ESCAPE.SYSTEM.Const.Data.Block_base_type.gate;
 						// A locked gate only counts as an exit once it has been opened to the
 						// empty state.
-						_cond2 = _cond2 || (_block.current_block_base.block_base_type 
+						_is_on_gate = _is_on_gate || (_block.current_block_base.block_base_type 
 							== ESCAPE.SYSTEM.Const.Data.Block_base_type.locked_gate
 						    && _block.current_block_base.block_base_state 
 						    == ESCAPE.SYSTEM.Const.Data.Block_base_state.empty);
 					}
-					if(_cond1){
+					if(_is_killer_near){
 						ESCAPE.SYSTEM.Main.main_static.game_state_manager.game_over();
-                    }else if(_cond2){
+                    }else if(_is_on_gate){
 						ESCAPE.SYSTEM.Main.main_static.game_state_manager.game_clear();
                     }
 				}else if(this.block_group_type == ESCAPE.SYSTEM.Const.Data.Block_group_type.killer){
 					Block_group _human = ESCAPE.SYSTEM.Main.main_static.data.block_group_list.human;
-					bool _cond1 = false;
+					bool _is_killer_near = false;
 					foreach (Block _block in _human.block_list) {
-						_cond1 = _cond1 || _block.current_block_base.is_killer_in_neighborhood();
+						_is_killer_near = _is_killer_near || _block.current_block_base.is_killer_in_neighborhood();
 					}
-					if(_cond1){
+					if(_is_killer_near){
 						ESCAPE.SYSTEM.Main.main_static.game_state_manager.game_over();
                     }
 				}else if(this.block_group_type == ESCAPE.SYSTEM.Const.Data.Block_group_type.key){
 					// With no lock cells the loop never runs, so the gates open at once.
-					bool _cond1 = true;
+					bool _has_all_keys = true;
 					foreach(Block_base _base in ESCAPE.SYSTEM.Main.main_static.data.block_base_list.lock_base_list){
-						if(!_base.has_key()){_cond1 = false;}
+						if(!_base.has_key()){_has_all_keys = false;}
 					}
-					if(_cond1){
-						bool _cond2 = false;
+					if(_has_all_keys){
+						bool _is_human_on_gate = false;
 						// Every gate is opened before the check ends, and the game clears only if
 						// the human already stands on one.
 						foreach(Block_base _base in ESCAPE.SYSTEM.Main.main_static.data.block_base_list.locked_gate_list){
 							_base.set_locked_gate(ESCAPE.SYSTEM.Const.Data.Block_base_state.empty);
-							_cond2 = _cond2 || _base.has_human();
+							_is_human_on_gate = _is_human_on_gate || _base.has_human();
 						}
-						if(_cond2){
+						if(_is_human_on_gate){
 							ESCAPE.SYSTEM.Main.main_static.game_state_manager.game_clear();
                         }
 					}else{

@@ -43,11 +43,11 @@ namespace ESCAPE.DATA
         public void initialize(
             int input_x,
             int input_y,
-            List<Block_base> input_neigbours)
+            List<Block_base> input_neighbours)
         {
             position_x = input_x;
             position_y = input_y;
-            neighbours = input_neigbours;
+            neighbours = input_neighbours;
 
             // The name is used in the debug messages from is_empty.
             name = "x:" + input_x + "| y:" + input_y;
@@ -201,7 +201,7 @@ namespace ESCAPE.DATA
         /// </summary>
         public ESCAPE.SYSTEM.Const.Data.Block_direction is_selected_group_in_neighborhood()
         {
-           ESCAPE.SYSTEM.Const.Data.Block_direction return_direction_int = ESCAPE.SYSTEM.Const.Data.Block_direction.none;
+           ESCAPE.SYSTEM.Const.Data.Block_direction return_direction = ESCAPE.SYSTEM.Const.Data.Block_direction.none;
 
             int count = 0;
             for (int i = 0; i < 4; i++)
@@ -210,7 +210,7 @@ namespace ESCAPE.DATA
                     neighbours[i].current_block != null &&
                     neighbours[i].current_block.current_group.block_group_state == ESCAPE.SYSTEM.Const.Data.Block_group_state.selected )
                 {
-                    return_direction_int = ESCAPE.SYSTEM.Const.Data.int_to_direction(i);
+                    return_direction = ESCAPE.SYSTEM.Const.Data.int_to_direction(i);
                     count++;
                 }
             }
@@ -218,9 +218,9 @@ namespace ESCAPE.DATA
             // reported only when it is unambiguous.
             if (count>1)
             {
-                return_direction_int = ESCAPE.SYSTEM.Const.Data.Block_direction.none;
+                return_direction = ESCAPE.SYSTEM.Const.Data.Block_direction.none;
             }
-            return return_direction_int;
+            return return_direction;
         }
     }
 }

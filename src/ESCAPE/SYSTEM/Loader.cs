@@ -65,25 +65,22 @@ namespace ESCAPE.SYSTEM
             main.block_image_list.initialize();
             //1行ずつ読み込み
             StringReader reader = new StringReader(text_data.text);
-            bool flag_type1 = false;
-            bool flag_type2 = false;
-            bool flag_type3 = false;
-            string string_label = string.Empty;//ラベルを保持
+            bool flag_point = false;
+            bool flag_type = false;
+            bool flag_count = false;
 
             List<string> stack_type = new List<string>();
             List<string> stack_count = new List<string>();
             int int_column = 0;//x方向
             int int_row = 0;//y方向
-            int int_same_no = 0;
-            int int_same_no2 = 0;
             // Section flags are checked before the header test, so a header line is never parsed
             // as data of its own section.
             while(reader.Peek() > -1) {
                 string line = reader.ReadLine();
 
-                if (flag_type1) {
+                if (flag_point) {
                     if (line == "#END") {
-                        flag_type1 = false;
+                        flag_point = false;
                     } else {
                         //,で区切る
                         loaded_data = new List<string>(line.Split(','));
@@ -146,9 +143,9 @@ namespace ESCAPE.SYSTEM
                         int_row ++;
                     }
                 }
-                if (flag_type2) {
+                if (flag_type) {
                     if (line == "#END") {
-                        flag_type2 = false;
+                        flag_type = false;
                         // Types are applied only at #END, after all #POINT rows have created the
                         // groups; the n-th value goes to group n. Zero or unknown groups are
                         // skipped.
@@ -168,9 +165,9 @@ namespace ESCAPE.SYSTEM
                         stack_type.AddRange(loaded_data);
                     }
                 }
-                if (flag_type3) {
+                if (flag_count) {
                     if (line == "#END") {
-                        flag_type3 = false;
+                        flag_count = false;
                         // Same rule as the types: the n-th count goes to group n, and a count of 0
                         // leaves the group's existing count.
                         int int_index = 0;
@@ -193,17 +190,14 @@ namespace ESCAPE.SYSTEM
                 }
 
                 if (line == "#POINT") {
-                    string_label = string.Empty;
-                    flag_type1 = true;
+                    flag_point = true;
                     // Row counting restarts at each #POINT, so a second #POINT section overwrites
                     // rows from the top.
                     int_row = 0;
                 } else if (line == "#TYPE") {
-                    string_label = string.Empty;
-                    flag_type2 = true;
+                    flag_type = true;
                 } else if (line == "#COUNT") {
-                    string_label = string.Empty;
-                    flag_type3 = true;
+                    flag_count = true;
                 }
             }
 

@@ -45,10 +45,10 @@ namespace ESCAPE.SYSTEM
         //levelの読み込み
         public Const.Ui.Level_state get_select_level_data(int level_no) {
             Const.Ui.Level_state state = Const.Ui.Level_state.Locked;
-            string str_date = "level_" + level_no;
+            string key = "level_" + level_no;
             // A level with no key reads as Locked.
-            if (PlayerPrefs.HasKey(str_date)) {
-                state = int_to_level_state(PlayerPrefs.GetInt(str_date));
+            if (PlayerPrefs.HasKey(key)) {
+                state = int_to_level_state(PlayerPrefs.GetInt(key));
             }
             return state;
         }
@@ -56,9 +56,9 @@ namespace ESCAPE.SYSTEM
         //danの読み込み
         public Const.Ui.Level_state get_select_dan_data(int dan_no) {
             Const.Ui.Level_state state = Const.Ui.Level_state.Locked;
-            string str_date = "dan_" + dan_no;
-            if (PlayerPrefs.HasKey(str_date)) {
-                state = int_to_level_state(PlayerPrefs.GetInt(str_date));
+            string key = "dan_" + dan_no;
+            if (PlayerPrefs.HasKey(key)) {
+                state = int_to_level_state(PlayerPrefs.GetInt(key));
             }
             return state;
         }
@@ -66,15 +66,15 @@ namespace ESCAPE.SYSTEM
         //levelの保存
         public void set_select_level_data(int level_no, Const.Ui.Level_state input_state) {
             int num = level_state_to_int(input_state);
-            string str_date = "level_" + level_no;
+            string key = "level_" + level_no;
             // Progress only ever rises: a stored 3 is never lowered by a later 2.
-            if (PlayerPrefs.HasKey(str_date)) {
-                if (PlayerPrefs.GetInt(str_date) < num) {
-                    PlayerPrefs.SetInt(str_date, num);
+            if (PlayerPrefs.HasKey(key)) {
+                if (PlayerPrefs.GetInt(key) < num) {
+                    PlayerPrefs.SetInt(key, num);
                     PlayerPrefs.Save();
                 }
             } else {
-                PlayerPrefs.SetInt(str_date, num);
+                PlayerPrefs.SetInt(key, num);
                 PlayerPrefs.Save();
             }
         }
@@ -82,14 +82,14 @@ namespace ESCAPE.SYSTEM
         //danの保存
         public void set_select_dan_data(int level_no, Const.Ui.Level_state input_state) {
             int num = level_state_to_int(input_state);
-            string str_date = "dan_" + level_no;
-            if (PlayerPrefs.HasKey(str_date)) {
-                if (PlayerPrefs.GetInt(str_date) < num) {
-                    PlayerPrefs.SetInt(str_date, num);
+            string key = "dan_" + level_no;
+            if (PlayerPrefs.HasKey(key)) {
+                if (PlayerPrefs.GetInt(key) < num) {
+                    PlayerPrefs.SetInt(key, num);
                     PlayerPrefs.Save();
                 }
             } else {
-                PlayerPrefs.SetInt(str_date, num);
+                PlayerPrefs.SetInt(key, num);
                 PlayerPrefs.Save();
             }
         }
@@ -174,19 +174,19 @@ namespace ESCAPE.SYSTEM
         public string get_dan_progress() {
             // Reports the highest rank whose stored value is above 1, meaning cleared past Zero;
             // empty when none.
-            int latest_level = -1;
-            int max_stage = main.settings.max_dan;
-            for (int i = 0; i < max_stage; i++) {
-                string str_date = "dan_" + i;
-                if (PlayerPrefs.HasKey(str_date)) {
-                    if (PlayerPrefs.GetInt(str_date) > 1) {
-                        latest_level = i;
+            int latest_dan = -1;
+            int max_dan = main.settings.max_dan;
+            for (int i = 0; i < max_dan; i++) {
+                string key = "dan_" + i;
+                if (PlayerPrefs.HasKey(key)) {
+                    if (PlayerPrefs.GetInt(key) > 1) {
+                        latest_dan = i;
                     } 
                 }
             }
             string result_string = string.Empty;
-            if (latest_level > -1) {
-                result_string = main.settings.dan_list[latest_level];
+            if (latest_dan > -1) {
+                result_string = main.settings.dan_list[latest_dan];
             }
             return result_string;
         }
@@ -235,13 +235,13 @@ namespace ESCAPE.SYSTEM
         //ゲームを始めたときに、チュートリアルを表示します
         public bool has_tutorial_shown(int level, bool is_dan) {
             // Reading also marks it shown: the first call returns false, every later call true.
-            string str_date = "tutorial_" + level + "_" + is_dan;
-            bool flag_has_clicked = false;
-            if (PlayerPrefs.HasKey(str_date)) {
-                flag_has_clicked = true;
+            string key = "tutorial_" + level + "_" + is_dan;
+            bool flag_has_shown = false;
+            if (PlayerPrefs.HasKey(key)) {
+                flag_has_shown = true;
             }
-            PlayerPrefs.SetInt(str_date, 0);
-            return flag_has_clicked;
+            PlayerPrefs.SetInt(key, 0);
+            return flag_has_shown;
         }
         /// <summary>
         /// Ranks unlock once the unlock level has any saved state, or once the ready flag was set.
