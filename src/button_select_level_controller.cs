@@ -28,7 +28,7 @@ public class button_select_level_controller : MonoBehaviour
     /// Only read in Awake, which then clears it, so after Awake the draggable panel is held in
     /// draggablePanel alone.
     /// </summary>
-    [HideInInspector][SerializeField][ExecuteInEditMode] private UIPanel panel;
+    [HideInInspector][SerializeField] private UIPanel panel;
 
     //****************************************
 

@@ -118,7 +118,6 @@ public class button_touch_panel_controller : MonoBehaviour
                     // Wheel input accumulates onto the scale that was current when the wheel pinch
                     // started.
                     last_scale_factor_wheel = Input.GetAxis ("Mouse ScrollWheel") + last_scale_factor_wheel;
-                    Vector2 touch_point_now = new Vector2 (Input.mousePosition.x, Input.mousePosition.y);
 
                     scale_objects(last_scale_factor_wheel);
                 }else{
@@ -276,9 +275,9 @@ public class button_touch_panel_controller : MonoBehaviour
                     Vector2  point_position = 
                         adjust_position(
                             screen_position_to_local_position(touch_point_now));
-                    Vector3  pinch_pointn_before_position =
+                    Vector3  pinch_point_before_position =
                         pinch_point.point.transform.localPosition;
-                    pinch_point.point.transform.localPosition = new Vector3( point_position.x,  point_position.y,  pinch_pointn_before_position.z);
+                    pinch_point.point.transform.localPosition = new Vector3( point_position.x,  point_position.y,  pinch_point_before_position.z);
                 }
 
 
@@ -379,9 +378,9 @@ public class button_touch_panel_controller : MonoBehaviour
                 Vector2  point_position = 
                     adjust_position(
                         screen_position_to_local_position((last_touch_position[0] + last_touch_position[1])/2f));
-                Vector3  pinch_pointn_before_position =
+                Vector3  pinch_point_before_position =
                     pinch_point.point.transform.localPosition;
-                pinch_point.point.transform.localPosition = new Vector3( point_position.x,  point_position.y,  pinch_pointn_before_position.z);
+                pinch_point.point.transform.localPosition = new Vector3( point_position.x,  point_position.y,  pinch_point_before_position.z);
             }
         }
         

@@ -166,7 +166,7 @@ public class custom_scroll : MonoBehaviour {
 						}
 
 						// Caps the page pull at 160 units of offset.
-						if (Mathf.Abs(local_position_x*1) > 160) {
+						if (Mathf.Abs(local_position_x) > 160) {
 							local_position_x = Mathf.Sign(local_position_x)*160;
 						}
 
@@ -230,8 +230,6 @@ public class custom_scroll : MonoBehaviour {
 				float y = new_position.y;
 				float z = new_position.z;
 
-				Vector3 old_position = this.transform.localPosition;
-
 				//adjust new position.
 				if(is_x_draggable && Mathf.Abs(get_out_bound_length_x(new_position)) < 1){
 					if(new_delta_x == -1){
@@ -239,7 +237,6 @@ public class custom_scroll : MonoBehaviour {
 						inertia_x = 0;
 						inertia_x_bool = false;
 					}else if(new_delta_x == 1){
-						Vector3 found_position = this.transform.localPosition;
 						float bound = limit_x_right -limit_x_left;
 						float total_width = max_object_per_line * cellWidth;
 
@@ -302,39 +299,39 @@ public class custom_scroll : MonoBehaviour {
 	/// content is shorter than the bound, any positive y counts as overrun. Example: 10 rows with a
 	/// 496 bound allow 0..704, and y = 800 returns 96.
 	/// </summary>
-	public float get_out_bound_length_y(Vector3 input_posotion){
+	public float get_out_bound_length_y(Vector3 input_position){
 
 		float back = 0;
 		float bound = limit_y_top -limit_y_bottom;
 		float total_height = children.Count * cellHeight;
 
-		if(input_posotion.y == 0){
+		if(input_position.y == 0){
 			back = 0;
-		}else if(input_posotion.y < 0){
-			back = input_posotion.y;
+		}else if(input_position.y < 0){
+			back = input_position.y;
 		}else if(total_height - bound < 0){
-			back = input_posotion.y;
-		}else if(input_posotion.y > total_height - bound){
-			back = input_posotion.y - (total_height - bound);
+			back = input_position.y;
+		}else if(input_position.y > total_height - bound){
+			back = input_position.y - (total_height - bound);
 		}
 
 		return back;
 	}
 
-	public float get_out_bound_length_x(Vector3 input_posotion){
+	public float get_out_bound_length_x(Vector3 input_position){
 
 		float back = 0;
 		float bound = limit_x_right -limit_x_left;
 		float total_width = max_object_per_line * cellWidth;
 
-		if(input_posotion.x == 0){
+		if(input_position.x == 0){
 			back = 0;
-		}else if(input_posotion.x < 0){
-			back = input_posotion.x;
+		}else if(input_position.x < 0){
+			back = input_position.x;
 		}else if(total_width - bound < 0){
-			back = input_posotion.x;
-		}else if(input_posotion.x > total_width - bound){
-			back = input_posotion.x - (total_width - bound);
+			back = input_position.x;
+		}else if(input_position.x > total_width - bound){
+			back = input_position.x - (total_width - bound);
 		}
 
 		return back;
@@ -515,7 +512,7 @@ public class custom_scroll : MonoBehaviour {
 			}
 
 			for(int i=i_start; i< i_end; i++){
-				print("hiding line:" + (i));
+				print("hiding line:" + i);
 				children_line_gameobject_list[i].SetActive(false);
 			}
 

@@ -33,21 +33,21 @@ public class save_data_controller : MonoBehaviour {
 	}
 
 	public button_select_level_controller.level_state get_select_level_data(int level_no){
-		button_select_level_controller.level_state input_state = button_select_level_controller.level_state.Locked;
+		button_select_level_controller.level_state state = button_select_level_controller.level_state.Locked;
 		string key = "level_" + level_no;
 		if( PlayerPrefs.HasKey(key) ){
-			input_state = int_to_level_state( PlayerPrefs.GetInt(key) );
+			state = int_to_level_state( PlayerPrefs.GetInt(key) );
 		}
-		return input_state;
+		return state;
 	}
 
 	public button_select_level_controller.level_state get_select_dan_data(int dan_no){
-		button_select_level_controller.level_state input_state = button_select_level_controller.level_state.Locked;
+		button_select_level_controller.level_state state = button_select_level_controller.level_state.Locked;
 		string key = "dan_" + dan_no;
 		if( PlayerPrefs.HasKey(key) ){
-			input_state = int_to_level_state( PlayerPrefs.GetInt(key) );
+			state = int_to_level_state( PlayerPrefs.GetInt(key) );
 		}
-		return input_state;
+		return state;
 	}
 
 	public void set_select_level_data(int level_no, button_select_level_controller.level_state input_state){
@@ -143,8 +143,8 @@ public class save_data_controller : MonoBehaviour {
 		if(count == max_level * 3){
 			star = "★100%";
 		}else{
-			float progress = (Mathf.RoundToInt(1000 * (float)count
-												/ ((float)max_level * 3f)) / 10f);
+			float progress = (Mathf.RoundToInt(1000 * count
+												/ (max_level * 3f)) / 10f);
 			// < 0.1%
 			if(progress <= 0.1f && count > 0){
 				progress = 0.1f;
