@@ -33,7 +33,6 @@ public class hitofude_data_loader : MonoBehaviour {
 
 		StringReader reader = new StringReader(data.text);
 
-		int no = 0;
 		bool point_read_mode = false;
 		bool line_read_mode = false;
 		bool answer_read_mode = false;
@@ -181,7 +180,6 @@ public class hitofude_data_loader : MonoBehaviour {
 				quest_read_mode = false;
 				string[] splits = line.Split(',');
 				int a_no = 0;
-				int prev = -1;
 				hitofude_data.quest = new bool[splits.Length-1];
 
 				foreach (string a in splits) {
@@ -194,7 +192,6 @@ public class hitofude_data_loader : MonoBehaviour {
 						if (a_no < hitofude_data.answer.Length - 1) {
 							hitofude_data.answer_lines[a_no].set_quest(quest_bool);
 						}
-						prev = num;
 					}
 					a_no ++;
 				}
@@ -203,8 +200,6 @@ public class hitofude_data_loader : MonoBehaviour {
 				tmp = string.Empty;
 				quest_read_mode = true;
 			}
-
-			no ++;
 		}
 
 		// Runs once after every section is read, so availability reflects all points and lines.

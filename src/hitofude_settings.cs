@@ -191,7 +191,7 @@ public class hitofude_settings : MonoBehaviour {
 		if(screen_type == screen_type_enum.initalizing){
 			// Height over width. 1136x640 gives 1.775 (iphone_5_9_16), 960x640 gives 1.5
 			// (iphone_4_2_3) and 1024x768 gives 1.33 (ipad_3_4).
-			float aspect = (float)Screen.height * 1f / (float)Screen.width * 1f;
+			float aspect = Screen.height * 1f / Screen.width;
 			print("width: " + Screen.width);
 			print("height: " + Screen.height);
 			print("aspect: " + aspect);

@@ -32,8 +32,8 @@ public class ngui_screen_adjust : MonoBehaviour {
 		Ui ui = FindObjectOfType<Ui>();
 
 		Vector2 result = ui.main.settings.object_reposition(type);
-		Vector3 scale = this.transform.localPosition;
-		this.transform.localPosition = new Vector3(result.x, result.y, scale.z);
+		Vector3 position = this.transform.localPosition;
+		this.transform.localPosition = new Vector3(result.x, result.y, position.z);
 
 		// The 0.7 shrink is never undone here, so calling again on another screen type keeps it.
 		if(type == object_type.result_stars && ui.main.settings.get_screen_type() == Settings.screen_type_enum.ipad_3_4){
